@@ -1,0 +1,12 @@
+namespace Sigma.QuickInstaller
+{
+    using System.Diagnostics.CodeAnalysis;
+
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    public partial class App
+    {
+    }
+}
