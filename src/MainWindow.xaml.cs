@@ -21,7 +21,7 @@ namespace Sigma.QuickInstaller
     [ExcludeFromCodeCoverage]
     public partial class MainWindow : IDisposable
     {
-        private const string SigmaServiceUrl = "http://installerservice.example/installer/api/v1/getbinary/";
+        private const string SigmaServiceUrl = "https://installerservice.example/installer/api/v1/getbinary/";
 
         private readonly SigmaWebClient _webClient;
 
