@@ -56,6 +56,13 @@ namespace Sigma.QuickInstaller
 
         private void _webClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("Could not download Sigma!", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                Close();
+                return;
+            }
+
             ProgressBar.Value = ProgressBar.Maximum;
 
             var locale = LocalizerFactory.GetLocalizer();
