@@ -31,7 +31,7 @@ namespace Sigma.QuickInstaller.StringUtils
         {
             var splitFileName = _fileName.Split(FileNameDelimiter);
             var version = splitFileName[0];
-            var userTag = splitFileName[1].Replace(FileEnding, string.Empty);
+            var userTag = splitFileName.Length > 1 ? splitFileName[1].Replace(FileEnding, string.Empty) : string.Empty;
 
             if (userTag.Contains(" "))
             {
