@@ -144,8 +144,7 @@ namespace Sigma.QuickInstaller.Web
 
         protected virtual void OnDownloadProgressChanged(DownloadProgressChangedEventArgs e)
         {
-            var handler = DownloadProgressChanged;
-            handler?.Invoke(this, e);
+            DownloadProgressChanged?.Invoke(this, e);
         }
 
         private void InternalClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
@@ -155,8 +154,7 @@ namespace Sigma.QuickInstaller.Web
 
         protected virtual void OnDownloadFileCompleted(AsyncCompletedEventArgs e)
         {
-            var handler = DownloadFileCompleted;
-            handler?.Invoke(this, e);
+            DownloadFileCompleted?.Invoke(this, e);
         }
 
         public void Dispose()
